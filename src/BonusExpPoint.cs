@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Grants a one-off experience bonus one second after start.
+/// </summary>
+public class BonusExpPoint : MonoBehaviour {
+
+	BaseBihaviour bB;
+	const int BonusPoint = 7900;
+
+	void Start () {
+		bB = GetComponent<BaseBihaviour> ();
+		Invoke("AddExpPoint", 1f);
+	}
+
+	void AddExpPoint () {
+		// Sets ExpPoint directly, so no level-up runs and the bar does not redraw.
+		bB.ExpPoint += BonusPoint;
+	}
+}

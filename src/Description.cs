@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no code; attached only as a component.
+/// </summary>
+public class Description : MonoBehaviour {
+
+}
