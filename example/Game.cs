@@ -60,14 +60,14 @@ public static class Game {
 
 		Host.Scene ("Opening", () => Goal (Play (new Vector3 (-1100, -41, 0)), "", -1100, -41));
 		Host.Scene ("Home", () => {
-			Goal (Play (Vector3.zero), "Map", 250, 0);
+			Goal (Play (Vector3.zero), "Map", 200, 0);
 			Counter ();
 		});
 		Host.Scene ("Map", Map);
 		for (int i = 0; i < Stages.Length; i++) {
 			GameObject enemy = Enemies[i];
 			Host.Scene (Stages[i], () => {
-				Goal (Play (Vector3.zero), "Map", 300, 0);
+				Goal (Play (Vector3.zero), "Map", 150, 0);
 				Counter ();
 				Object.Instantiate (enemy, new Vector3 (60, 0, 0), Quaternion.identity);
 			});

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
@@ -40,7 +41,12 @@ public static class Program {
 		Camera camera = Camera.main;
 		Console.WriteLine ("scene " + Application.loadedLevelName + ", camera " + (camera == null ? "none" : At (camera.transform.position))
 			+ ", fade " + (fade == null ? 0 : fade.alpha).ToString ("0.##", CultureInfo.InvariantCulture));
+		Dictionary<string, int> effects = new Dictionary<string, int> ();
 		foreach (GameObject g in Host.Objects) {
+			if (g.GetComponent<TimeSpanDestroyer> () != null && g.GetComponent<Text> () == null) {
+				effects[g.name] = effects.GetValueOrDefault (g.name) + 1;
+				continue;
+			}
 			string shown = "";
 			BaseBihaviour b = g.GetComponent<BaseBihaviour> ();
 			if (b != null) shown += string.Format (" {0} [{1}] at {2} HP {3}/{4} Lv {5} exp {6}/{7}", b.name, g.tag, At (g.transform.position), b.HitPoint, b.MaxHitPoint, b.Level, b.ExpPoint, b.MaxExpPoint);
@@ -54,5 +60,6 @@ public static class Program {
 			if (canvas != null && !canvas.enabled) shown += " canvas off";
 			if (shown != "") Console.WriteLine ("  " + g.name + ":" + shown);
 		}
+		foreach (KeyValuePair<string, int> effect in effects) Console.WriteLine ("  " + effect.Key + " x" + effect.Value);
 	}
 }

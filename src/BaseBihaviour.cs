@@ -127,6 +127,7 @@ public class BaseBihaviour : BaseParameter {
 
 	// dead
 	void Death () {
+		StopUnderFire ();	// 死亡は一度だけ
 		// ゲームオブジェクトタグが Subordinate ならば
 		switch (gameObject.tag) {
 		case "Subordinate":
@@ -172,6 +173,7 @@ public class BaseBihaviour : BaseParameter {
 			gameObject.transform.position = new Vector2 (Random.Range (-7f, 6f), Random.Range (-7f, 6f));//ランダムな座標
 			if(gameObject.tag == "Head") GetComponent<HeadControl>().MovingScene ();
 			Manager = GameObject.Find ("Manager");		// 新しいMannagerを取得
+			setObject = Manager.GetComponent<SetObject> ();
 			CurrentScene = Application.loadedLevelName;
 			// 追従不具合対策
 			MoveSceneFlg = true;

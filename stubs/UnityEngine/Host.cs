@@ -107,7 +107,7 @@ namespace UnityEngine {
 			foreach (KeyValuePair<Object, float> timer in timers.ToArray ())
 				if (time >= timer.Value - Epsilon) { timers.Remove (timer); DestroyNow (timer.Key); }
 			if (nextLevel != null) {
-				foreach (GameObject g in scene.ToArray ()) if (g.transform.parent == null && !g.keep) DestroyNow (g);
+				foreach (GameObject g in scene.ToArray ()) if ((object)g.t.parent == null && !g.keep) DestroyNow (g);
 				level = nextLevel;
 				nextLevel = null;
 				if (builders.ContainsKey (level)) builders[level] ();
@@ -229,10 +229,10 @@ namespace UnityEngine {
 				live.Remove (c);
 				return;
 			}
-			foreach (Transform child in g.transform) DestroyNow (child.gameObject);
+			foreach (Transform child in g.t) DestroyNow (child.go);
 			foreach (Component c in g.components) c.destroyed = true;
-			g.transform.destroyed = true;
-			g.transform.parent = null;
+			g.t.parent = null;
+			g.t.destroyed = true;
 			scene.Remove (g);
 			live.RemoveAll (c => c.go == g);
 			fresh.RemoveAll (c => c.go == g);

@@ -11,9 +11,12 @@ namespace UnityEngine {
 		string objectName = "";
 		internal bool destroyed;
 
+		// Using a destroyed object throws, as in Unity.
+		internal void Check () { if (destroyed) throw new InvalidOperationException (name + " has been destroyed"); }
+
 		public string name {
-			get { Component c = this as Component; return c != null ? c.gameObject.name : objectName; }
-			set { Component c = this as Component; if (c != null) c.gameObject.name = value; else objectName = value; }
+			get { Component c = this as Component; return (object)c != null ? c.go.name : objectName; }
+			set { Component c = this as Component; if ((object)c != null) c.go.name = value; else objectName = value; }
 		}
 
 		// A destroyed object equals null, as in Unity.
@@ -39,17 +42,18 @@ namespace UnityEngine {
 
 	public class GameObject : Object {
 		public string tag = "Untagged";
-		public readonly Transform transform;
+		internal readonly Transform t;
 		internal List<Component> components = new List<Component> ();
 		internal bool keep;
 
 		public GameObject (string name) {
 			this.name = name;
-			transform = new Transform ();
-			transform.go = this;
+			t = new Transform ();
+			t.go = this;
 			Host.scene.Add (this);
 		}
-		public GameObject gameObject { get { return this; } }
+		public GameObject gameObject { get { Check (); return this; } }
+		public Transform transform { get { Check (); return t; } }
 		public T AddComponent<T> () where T : Component { return (T)Host.Add (this, typeof (T)); }
 		public T GetComponent<T> () {
 			foreach (Component c in components) if (c is T) return (T)(object)c;
@@ -66,8 +70,8 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		internal GameObject go;
-		public GameObject gameObject { get { return go; } }
-		public Transform transform { get { return go.transform; } }
+		public GameObject gameObject { get { Check (); return go; } }
+		public Transform transform { get { Check (); return go.t; } }
 		public T GetComponent<T> () { return go.GetComponent<T> (); }
 	}
 
