@@ -33,6 +33,10 @@ namespace UnityEngine {
 		public static IEnumerable<GameObject> Objects { get { return scene.ToArray (); } }
 
 		public static void Reset () {
+			foreach (GameObject g in scene) {
+				g.destroyed = true;
+				foreach (Component c in g.components) c.destroyed = true;
+			}
 			scene.Clear (); fresh.Clear (); live.Clear (); invokes.Clear (); routines.Clear ();
 			timers.Clear (); contacts.Clear (); builders.Clear ();
 			PlayerPrefs.DeleteAll ();

@@ -86,6 +86,7 @@ namespace UnityEngine {
 		}
 		public void CancelInvoke (string methodName) { Host.invokes.RemoveAll (c => c.owner == this && c.method == methodName); }
 		public void StartCoroutine (IEnumerator routine) {
+			Check ();
 			Host.Call call = new Host.Call { owner = this, routine = routine };
 			Host.routines.Add (call);
 			Host.Step (call);
