@@ -9,6 +9,10 @@ using Xunit;
 public class JobTests {
 
 	public JobTests () {
+		Fresh ();
+	}
+
+	internal static void Fresh () {
 		Host.Reset ();
 		SetObject.SubTotal = 0;
 		SetObject.SubTotalMax = 10;
@@ -30,6 +34,15 @@ public class JobTests {
 
 	internal static Text TextOf (string name) {
 		return GameObject.Find (name).GetComponent<Text> ();
+	}
+
+	// A fade of the given colour over a second, then the scene loads.
+	internal static void FadesTo (Color color, string scene) {
+		Host.Seconds (0.9f);
+		Assert.Equal (color, CameraFade.Overlay.color);
+		Assert.True (CameraFade.Overlay.alpha > 0.8f);
+		Host.Seconds (0.2f);
+		Assert.Equal (scene, Application.loadedLevelName);
 	}
 
 	// A click at the screen pixel of a world point.
@@ -99,11 +112,7 @@ public class JobTests {
 		Assert.Equal (1, Count ("DNA_100(Clone)"));
 		head.HitPoint = 0;
 		head.StartUnderFire (5, 0.3f);
-		Host.Seconds (0.9f);
-		Assert.Equal (Color.black, CameraFade.Overlay.color);
-		Assert.True (CameraFade.Overlay.alpha > 0.8f);
-		Host.Seconds (0.2f);
-		Assert.Equal ("Dead", Application.loadedLevelName);
+		FadesTo (Color.black, "Dead");
 	}
 
 	[Fact]
@@ -120,15 +129,13 @@ public class JobTests {
 		string[] names = { "Split", "worm", "Boss", "Defencing Cell" };
 		int[] attacks = { 100, 60, 200, 60 };
 		for (int i = 0; i < names.Length; i++) {
-			Host.Reset ();
-			Game.Register ();
+			Fresh ();
 			Play (Game.Stages[i + 1]);
 			enemy = Creature ("Enemy");
 			Assert.Equal (names[i], enemy.name);
 			Assert.Equal (attacks[i], enemy.Attack);
 		}
-		Host.Reset ();
-		Game.Register ();
+		Fresh ();
 		Play ("Map_0103");
 		enemy = Creature ("Enemy");
 		Creature ("Head").transform.position = new Vector3 (-1000, 0, 0);
@@ -222,10 +229,7 @@ public class JobTests {
 		Host.Seconds (1.6f);
 		Assert.Equal (open.transform.position.x, Camera.main.transform.position.x, 3);
 		open.GetComponent<MpSlct> ().OnMapStageDown ();
-		Host.Seconds (0.9f);
-		Assert.Equal (Color.blue, CameraFade.Overlay.color);
-		Host.Seconds (0.2f);
-		Assert.Equal ("Map_0101", Application.loadedLevelName);
+		FadesTo (Color.blue, "Map_0101");
 	}
 
 	[Fact]
@@ -269,10 +273,7 @@ public class JobTests {
 		Play ("Dead");
 		Assert.Equal (1, GameObject.Find ("DeadCanvas").GetComponent<CanvasGroup> ().alpha);
 		Host.Press (400, 300);
-		Host.Seconds (0.9f);
-		Assert.Equal (Color.black, CameraFade.Overlay.color);
-		Host.Seconds (0.2f);
-		Assert.Equal ("Opening", Application.loadedLevelName);
+		FadesTo (Color.black, "Opening");
 	}
 
 	[Fact]

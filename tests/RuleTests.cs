@@ -6,10 +6,7 @@ using static JobTests;
 public class RuleTests {
 
 	public RuleTests () {
-		Host.Reset ();
-		SetObject.SubTotal = 0;
-		SetObject.SubTotalMax = 10;
-		Game.Register ();
+		Fresh ();
 	}
 
 	[Fact]
@@ -83,9 +80,7 @@ public class RuleTests {
 		SetObject.SubTotal = 9;
 		Play ("Home");
 		Assert.Equal (9, SetObject.SubTotal);
-		Host.Reset ();
-		Game.Register ();
-		SetObject.SubTotal = 0;
+		Fresh ();
 		SetObject.SubTotalMax = 2;
 		Play ("Home");
 		Host.Seconds (3);
@@ -100,8 +95,7 @@ public class RuleTests {
 		Creature ("Head").transform.position = GameObject.Find ("Goal").transform.position;
 		Host.Seconds (3.1f);
 		Assert.Equal ("Home", Application.loadedLevelName);
-		Host.Reset ();
-		Game.Register ();
+		Fresh ();
 		Play ("HideWorld");
 		Creature ("Head").transform.position = GameObject.Find ("Goal").transform.position;
 		Host.Seconds (3.1f);
