@@ -149,7 +149,7 @@ public static class Game {
 	}
 
 	// The objects of every play scene: the manager and the following camera.
-	static GameObject Play (Vector3 cameraPosition) {
+	public static GameObject Play (Vector3 cameraPosition) {
 		GameObject manager = Make ("Manager", null);
 		Set (manager.AddComponent<SetObject> (), "Subordinate", Subordinate, "DNA_100", DNA[100], "DNA_500", DNA[500],
 			"DNA_3000", DNA[3000], "DNA_30000", DNA[30000]);
@@ -161,21 +161,21 @@ public static class Game {
 		return manager;
 	}
 
-	static void Goal (GameObject manager, string next, float x, float y) {
+	public static void Goal (GameObject manager, string next, float x, float y) {
 		GameObject goal = Make ("Goal", null);
 		goal.transform.position = new Vector3 (x, y, 0);
 		Circle (goal, 20, true);
 		Set (goal.AddComponent<Goal> (), "ChangeNextSceneName", next, "Manager", manager);
 	}
 
-	static void Counter () {
+	public static void Counter () {
 		GameObject counter = Make ("SubTotal", null);
 		counter.AddComponent<Text> ();
 		counter.AddComponent<CurrentSceneSubTotal> ();
 	}
 
 	// The map: one object a stage, named after its scene, hidden until ShowStageManager shows it.
-	static void Map () {
+	public static void Map () {
 		GameObject camera = Camera ();
 		GameObject manager = Make ("Manager", null);
 		StageManager stages = manager.AddComponent<StageManager> ();

@@ -20,15 +20,21 @@ public static class Program {
 				case "press": Host.Press (Number (words[1]), Number (words[2])); break;
 				case "release": Host.Release (); break;
 				case "wait": Host.Seconds (Number (words[1])); break;
-				case "tap": GameObject.Find (words[1]).GetComponent<MpSlct> ().OnMapStageDown (); break;
+				case "tap": Tap (GameObject.Find (words[1])); break;
 				case "show": Show (); break;
 				default: throw new FormatException ();
 				}
 			}
-			catch (Exception e) { Console.WriteLine (e);
+			catch (Exception) {
 				Console.WriteLine ("can't read: " + line);
 			}
 		}
+	}
+
+	// The event system reaches only a stage whose canvas is on.
+	static void Tap (GameObject stage) {
+		if (stage.GetComponent<Canvas> ().enabled) stage.GetComponent<MpSlct> ().OnMapStageDown ();
+		else Console.WriteLine (stage.name + " is hidden");
 	}
 
 	static float Number (string word) { return float.Parse (word, CultureInfo.InvariantCulture); }

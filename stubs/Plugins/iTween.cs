@@ -40,9 +40,9 @@ public class iTween : MonoBehaviour {
 	IEnumerator Scale (Vector3 original, float time) {
 		Vector3 from = transform.localScale;
 		for (float t = 0; t < time; ) {
+			yield return null;
 			t += Time.deltaTime;
 			transform.localScale = Vector3.Lerp (from, original, t / time);
-			yield return null;
 		}
 	}
 

@@ -3,8 +3,8 @@ namespace UnityEngine {
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
 		public float drag;
-		public float mass = 1;
-		public void AddForce (Vector2 force) { velocity += force * (Host.DeltaTime / mass); }
+		// Mass 1: the force times the fixed step.
+		public void AddForce (Vector2 force) { velocity += force * Host.DeltaTime; }
 	}
 
 	public class Collider2D : Behaviour {
