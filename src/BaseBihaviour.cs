@@ -142,7 +142,7 @@ public class BaseBihaviour : BaseParameter {
 		try{
 			// Drops the dead character's experience at its position; failures are logged so
 			// destruction still happens.
-			setObject.PutOut(ExpPoint , this.transform.position);
+			Manager.GetComponent<SetObject> ().PutOut(ExpPoint , this.transform.position);
 		}
 		catch(System.Exception e){
 			Debug.Log(e);
@@ -173,7 +173,6 @@ public class BaseBihaviour : BaseParameter {
 			gameObject.transform.position = new Vector2 (Random.Range (-7f, 6f), Random.Range (-7f, 6f));//ランダムな座標
 			if(gameObject.tag == "Head") GetComponent<HeadControl>().MovingScene ();
 			Manager = GameObject.Find ("Manager");		// 新しいMannagerを取得
-			setObject = Manager.GetComponent<SetObject> ();
 			CurrentScene = Application.loadedLevelName;
 			// 追従不具合対策
 			MoveSceneFlg = true;
