@@ -36,6 +36,12 @@ public class JobTests {
 		return GameObject.Find (name).GetComponent<Text> ();
 	}
 
+	// The scene, with the head put on its goal.
+	internal static void ToGoal (string scene) {
+		Play (scene);
+		Creature ("Head").transform.position = GameObject.Find ("Goal").transform.position;
+	}
+
 	// A fade of the given colour over a second, then the scene loads.
 	internal static void FadesTo (Color color, string scene) {
 		Host.Seconds (0.9f);
@@ -206,8 +212,7 @@ public class JobTests {
 
 	[Fact]
 	public void StageProgress () {
-		Play ("Home");
-		Creature ("Head").transform.position = GameObject.Find ("Goal").transform.position;
+		ToGoal ("Home");
 		Host.Seconds (2.9f);
 		Assert.Equal ("Home", Application.loadedLevelName);
 		Assert.Equal (1, PlayerPrefs.GetInt ("Flg001"));

@@ -91,13 +91,11 @@ public class RuleTests {
 
 	[Fact]
 	public void Goals () {
-		Play ("Opening");
-		Creature ("Head").transform.position = GameObject.Find ("Goal").transform.position;
+		ToGoal ("Opening");
 		Host.Seconds (3.1f);
 		Assert.Equal ("Home", Application.loadedLevelName);
 		Fresh ();
-		Play ("HideWorld");
-		Creature ("Head").transform.position = GameObject.Find ("Goal").transform.position;
+		ToGoal ("HideWorld");
 		Host.Seconds (3.1f);
 		Assert.Equal ("Map", Application.loadedLevelName);
 		Assert.Equal (0, PlayerPrefs.GetInt ("Flg000"));
