@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -181,7 +182,7 @@ public static class Game {
 		StageManager stages = manager.AddComponent<StageManager> ();
 		manager.AddComponent<ShowStageManager> ();
 		string[] fields = { "stage_Home", "stage_1", "stage_2", "stage_3", "stage_Boss", "stage_HideWorld" };
-		string[] names = { "Home", "Map_0101", "Map_0102", "Map_0103", "Boss", "HideWorld" };
+		string[] names = new[] { "Home" }.Concat (Stages).ToArray ();
 		for (int i = 0; i < names.Length; i++) {
 			GameObject stage = Make (names[i], null);
 			stage.transform.position = new Vector3 (-250 + 100 * i, 50 * (i % 2), 0);
