@@ -40,11 +40,11 @@ public static class Game {
 			DNA[points] = Prefab (dna);
 		}
 		Head = Creature ("Head", true);
-		Head.transform.FindChild ("Body").gameObject.AddComponent<HeadControl> ();
-		Set (Head.GetComponentInChildren<HeadControl> (), "OnClickWave", OnClickWave);
-		Circle (Make ("Jump", Head.transform.FindChild ("Body").gameObject), 5, true).gameObject.tag = "Jump";
+		GameObject headBody = Head.transform.FindChild ("Body").gameObject;
+		Set (headBody.AddComponent<HeadControl> (), "OnClickWave", OnClickWave);
+		Circle (Make ("Jump", headBody), 5, true).gameObject.tag = "Jump";
 		Subordinate = Creature ("Subordinate", true);
-		Subordinate.GetComponentInChildren<BaseBihaviour> ().gameObject.AddComponent<SubordinateBihaviour> ();
+		Subordinate.transform.FindChild ("Body").gameObject.AddComponent<SubordinateBihaviour> ();
 		Enemies = new GameObject[Stages.Length];
 		for (int i = 0; i < Stages.Length; i++) {
 			Enemies[i] = Creature ("Enemy", false);
