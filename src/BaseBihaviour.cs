@@ -157,14 +157,16 @@ public class BaseBihaviour : BaseParameter {
 	public void Rut(){
 		try{
 		// Random.Range on ints excludes the upper bound, so the argument is -9 to 1.
-		if(setObject.BirthSubChild(Random.Range(-9,2),this.transform.position)){
+		if(Manager.GetComponent<SetObject> ().BirthSubChild(Random.Range(-9,2),this.transform.position)){
 			// ハートオブジェクト生成
 			GameObject hearts = Instantiate (RutHearts, transform.position, Quaternion.identity)as GameObject;
 			hearts.transform.parent = this.transform;
 			Destroy(hearts,3);
 		}
 		}
-		catch(System.Exception){}
+		catch(System.Exception e){
+			Debug.Log(e);
+		}
 	}
 
 	void MovingScene(){
@@ -219,10 +221,10 @@ public class BaseBihaviour : BaseParameter {
 
 	// 体力回復
 	void Recuperative () {
-		// Heals by Resilience without a clamp, so HitPoint can pass MaxHitPoint by up to
-		// Resilience-1.
+		// Heals by Resilience, never past MaxHitPoint.
 		if (HitPoint < MaxHitPoint) {
 			HitPoint += Resilience;
+			if(HitPoint > MaxHitPoint) HitPoint = MaxHitPoint;
 			Hphandle.OutHp(HitPoint);
 			// 体力回復が直感的に分かるオブジェクトを生成
 			GameObject hp = Instantiate(RecuperativeValue,transform.position,Quaternion.identity)as GameObject;

@@ -41,13 +41,14 @@ public class EnemyBihaviour : MonoBehaviour {
 	void OnTriggerEnter2D (Collider2D obj) {
 		if(obj.gameObject.tag == "Head" || obj.gameObject.tag == "Subordinate"){
 			FollowTarget = obj.gameObject;
-			// Each entry adds another repeat; one exit cancels all of them.
+			// Repeats until the target followed leaves.
+			CancelInvoke("FollowObj");
 			InvokeRepeating("FollowObj", 0 , 0.3f);
 		}
 	}
 
 	void OnTriggerExit2D (Collider2D obj) {
-		if(obj.gameObject.tag == "Head" || obj.gameObject.tag == "Subordinate"){
+		if(obj.gameObject == FollowTarget){
 			CancelInvoke("FollowObj");
 		}
 	}

@@ -41,8 +41,7 @@ public class FadeManager : SingletonMonoBehaviour<FadeManager> {
 		CanvasGroup canvasGroup = GetComponent<CanvasGroup>();
 		while(canvasGroup.alpha<1){
 			canvasGroup.alpha += Time.deltaTime / ft;
-			// Alpha is forced to 1 on the first frame, so this reaches full opacity at once.
-			if(canvasGroup.alpha != 1){
+			if(canvasGroup.alpha > 1){
 				canvasGroup.alpha = 1;
 			}
 			yield return null;

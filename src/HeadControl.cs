@@ -67,13 +67,13 @@ public class HeadControl : MonoBehaviour {
 
 	// 前進
 	void Swim (Vector3 mVec ,float add) {
-		mVec.z = cameraz;
+		mVec.z = -cameraz;
 		cVec = Camera.main.ScreenToWorldPoint (mVec);
 		fVec = Vector3.Normalize (cVec - gameObject.transform.position);
 		// With SwimSpeed -32 and add 9 the force is 288 units away from the cursor.
 		rigidbody.AddForce (fVec * Param.SwimSpeed * add);
 
-		// Flipping z places the ripple on the opposite side of the camera depth.
+		// The ripple goes on the play plane too.
 		mVec.z =-cameraz;						// 波動エフェクトのためz軸調整
 		Instantiate(OnClickWave,Camera.main.ScreenToWorldPoint(mVec),Quaternion.identity);		// クリックのエフェクト
 	}
@@ -107,7 +107,8 @@ public class HeadControl : MonoBehaviour {
 		} else if(coll.gameObject.tag == "Enemy"){
 			// 追従
 			FollowTarget = coll.gameObject;
-			// Repeats every 0.3 seconds; repeated entries stack until one exit cancels all.
+			// Repeats every 0.3 seconds until the enemy followed leaves.
+			CancelInvoke("FollowObj");
 			InvokeRepeating("FollowObj", 0 , 0.3f);
 		}
 	}
@@ -119,7 +120,7 @@ public class HeadControl : MonoBehaviour {
 			// 体力回復
 			coll.gameObject.GetComponent<BaseBihaviour>().StopRecuperative();
 			// Enemyタグとの衝突なら
-		} else if(coll.gameObject.tag == "Enemy"){
+		} else if(coll.gameObject.tag == "Enemy" && coll.gameObject == FollowTarget){
 			CancelInvoke("FollowObj");
 		}
 	}

@@ -67,7 +67,7 @@ public class SetObject : MonoBehaviour {
 		for (int i = 0; i < litterSize; i++) {
 			//弟子上限に達していない場合
 			if (subTotal < subTotalMax) {
-				Instantiate (Subordinate , birPos , Quaternion.identity);
+				Instantiate (child , birPos , Quaternion.identity);
 				subTotal ++;
 				s = true;
 			}

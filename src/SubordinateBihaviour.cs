@@ -50,6 +50,7 @@ public class SubordinateBihaviour : MonoBehaviour {
 		if (FollowTarget == null || FollowTarget.tag == "Head") {
 			if (obj.gameObject.tag == "Enemy") {
 				FollowTarget = obj.gameObject;
+				CancelInvoke ("FollowObj");
 				InvokeRepeating ("FollowObj", 0f, 0.1f);
 			}
 		}
@@ -58,6 +59,7 @@ public class SubordinateBihaviour : MonoBehaviour {
 		switch(obj.gameObject.tag){
 		case "Enemy":
 				FollowTarget = obj.gameObject;
+				CancelInvoke ("FollowObj");
 				InvokeRepeating ("FollowObj", 0f, 0.1f);
 
 			break;
@@ -66,6 +68,7 @@ public class SubordinateBihaviour : MonoBehaviour {
 			// Only a follower with Normal status starts following the Head.
 			if(Param.Status == "Normal"){
 				FollowTarget = obj.gameObject;
+				CancelInvoke ("FollowObj");
 				InvokeRepeating ("FollowObj" , 0f , 0.1f);
 			}
 			break;
@@ -79,14 +82,14 @@ public class SubordinateBihaviour : MonoBehaviour {
 		switch(obj.gameObject.tag){
 		case "Head":
 			obj.gameObject.GetComponent<BaseBihaviour>().StopRecuperative();
-			// CancelInvoke stops every pending FollowObj repeat, whichever target started it.
-			CancelInvoke ("FollowObj");
+			// Following stops only when the one followed leaves.
+			if(obj.gameObject == FollowTarget) CancelInvoke ("FollowObj");
 			break;
 		case "Subordinate":
 			obj.gameObject.GetComponent<BaseBihaviour>().StopRecuperative();
 			break;
 		case "Enemy":
-				CancelInvoke ("FollowObj");
+				if(obj.gameObject == FollowTarget) CancelInvoke ("FollowObj");
 			break;
 		}
 	}

@@ -160,7 +160,8 @@ public class JobTests {
 		Assert.Equal ("3", TextOf ("RecuperativeValue(Clone)").text);
 		head.transform.position = new Vector3 (60, 0, 0);
 		Host.Seconds (0.5f);
-		Assert.True (follower.transform.position.x > 1);
+		// Five pulls of 0.3 x 1.4 x 60 at most: one repeat, however many triggers were entered.
+		Assert.InRange (follower.rigidBody.velocity.x, 1, 5 * 0.504f);
 		Application.LoadLevel ("Map_0101");
 		Host.Frames (2);
 		head.transform.position = new Vector3 (-1000, 0, 0);
@@ -187,6 +188,10 @@ public class JobTests {
 		Breed (followers[0], followers[1], 20);
 		Assert.True (SetObject.SubTotal > 2);
 		Assert.True (Count ("RutHearts(Clone)") > 0);
+		// The overload with a child prefab births that child, with room made for one.
+		SetObject.SubTotalMax = SetObject.SubTotal + 1;
+		GameObject.Find ("Manager").GetComponent<SetObject> ().BirthSubChild (1, Vector2.zero, new GameObject ("Child"));
+		Assert.Equal (1, Count ("Child(Clone)"));
 	}
 
 	[Fact]
@@ -227,6 +232,7 @@ public class JobTests {
 		PlayerPrefs.SetInt ("Flg001", 1);
 		Play ("Map");
 		GameObject open = GameObject.Find ("Map_0101");
+		Host.Seconds (1);
 		Assert.Equal (1, open.GetComponent<CanvasGroup> ().alpha);
 		Assert.True (open.GetComponent<Canvas> ().enabled);
 		Assert.False (GameObject.Find ("Map_0102").GetComponent<Canvas> ().enabled);
@@ -276,6 +282,7 @@ public class JobTests {
 	[Fact]
 	public void DeadScreen () {
 		Play ("Dead");
+		Host.Seconds (1);
 		Assert.Equal (1, GameObject.Find ("DeadCanvas").GetComponent<CanvasGroup> ().alpha);
 		Host.Press (400, 300);
 		FadesTo (Color.black, "Opening");
