@@ -55,7 +55,7 @@ public class BaseParameter :MonoBehaviour {
 		maxHitPoint	+= upMaxHitPoint;
 		// The threshold grows 700 per level: 200, 900, 1600.
 		maxExpPoint += upMaxExpPoint;
-		expPoint = (int)0;
+		expPoint = 0;
 		attack = attack + upAttack;
 		attackRate = attackRate + upAttackRate;
 		defense = defense + upDefense;

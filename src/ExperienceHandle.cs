@@ -23,6 +23,6 @@ public class ExperienceHandle : MonoBehaviour {
 	}
 
 	public void OutEp () {
-		EpBar.fillAmount = (float)param.ExpPoint / (float)param.MaxExpPoint;
+		EpBar.fillAmount = (float)param.ExpPoint / param.MaxExpPoint;
 	}
 }

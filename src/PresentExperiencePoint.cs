@@ -41,7 +41,7 @@ public class PresentExperiencePoint : MonoBehaviour {
 		//auto move
 		try{
 			// Force is 0.001 of the offset, so a drop 100 units away gets a push of 0.1.
-			rigidbody.AddForce ((float)0.001 * (Target.gameObject.transform.position - transform.position));
+			rigidbody.AddForce (0.001f * (Target.gameObject.transform.position - transform.position));
 		}catch(System.Exception){
 			
 		}

@@ -102,7 +102,7 @@ public class SubordinateBihaviour : MonoBehaviour {
 			if(Vector3.Distance(FollowTarget.gameObject.transform.position , transform.position) > 90f){
 				rigidbody.AddForce (Param.Speed * (FollowTarget.gameObject.transform.position - transform.position));
 			}else if(Vector3.Distance(FollowTarget.gameObject.transform.position , transform.position) > 36f){
-				rigidbody.AddForce(Param.Speed * (float)0.3 * (FollowTarget.gameObject.transform.position - transform.position));
+				rigidbody.AddForce(Param.Speed * 0.3f * (FollowTarget.gameObject.transform.position - transform.position));
 			}
 		}catch(System.Exception){
 		
