@@ -90,9 +90,9 @@ public class BaseBihaviour : BaseParameter {
 		LevelText.transform.position = MovePos;
 
 		// ステータススペースの追従回転を制御
-		HitPointBar.transform.parent.transform.rotation = Quaternion.Euler(0,0,0);
-				ExperienceBar.transform.parent.transform.rotation = Quaternion.Euler(0,0,0);
-				LevelText.transform.rotation = Quaternion.Euler (0, 0, 0);
+		HitPointBar.transform.parent.transform.rotation = Quaternion.identity;
+				ExperienceBar.transform.parent.transform.rotation = Quaternion.identity;
+				LevelText.transform.rotation = Quaternion.identity;
 	}
 
 	// Playerの移動速度に制限をつける計算式

@@ -21,7 +21,7 @@ public class InitialCanvasPosition : MonoBehaviour {
 		Vector2 tmpChange = FollowObject.transform.position;
 		tmpChange.x -= X;
 		transform.position = tmpChange;  //頭上にキャンバスを描く
-		transform.rotation = Quaternion.Euler(0, 0, 0);
+		transform.rotation = Quaternion.identity;
 		}
 		catch(System.Exception){}
 	}
