@@ -36,7 +36,6 @@ namespace UnityEngine {
 	public struct Quaternion {
 		public float z, w;
 		public static Quaternion identity { get { return AngleAxis (0, Vector3.forward); } }
-		public static Quaternion Euler (float x, float y, float z) { return AngleAxis (z, Vector3.forward); }
 		public static Quaternion AngleAxis (float angle, Vector3 axis) {
 			double half = angle * Math.PI / 360;
 			return new Quaternion { z = (float)Math.Sin (half), w = (float)Math.Cos (half) };
