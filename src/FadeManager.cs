@@ -4,9 +4,7 @@ using System.Collections;
 public class FadeManager : SingletonMonoBehaviour<FadeManager> {
 
 	public void Out () {
-		CanvasGroup cvsGroup;
-		cvsGroup = GetComponent<CanvasGroup> ();
-		cvsGroup.alpha = 0f;
+		GetComponent<CanvasGroup> ().alpha = 0f;
 	}
 
 	// fadeTime(秒)かけてフェードイン
