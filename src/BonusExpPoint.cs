@@ -5,16 +5,16 @@ using UnityEngine;
 /// </summary>
 public class BonusExpPoint : MonoBehaviour {
 
-	BaseBihaviour bB;
+	BaseBihaviour Param;
 	const int BonusPoint = 7900;
 
 	void Start () {
-		bB = GetComponent<BaseBihaviour> ();
+		Param = GetComponent<BaseBihaviour> ();
 		Invoke("AddExpPoint", 1f);
 	}
 
 	void AddExpPoint () {
 		// Sets ExpPoint directly, so no level-up runs and the bar does not redraw.
-		bB.ExpPoint += BonusPoint;
+		Param.ExpPoint += BonusPoint;
 	}
 }

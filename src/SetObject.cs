@@ -49,30 +49,30 @@ public class SetObject : MonoBehaviour {
 	/// spawned.
 	/// </summary>
 	public bool BirthSubChild (int litterSize , Vector2 birPos){
-		bool s = false;
+		bool born = false;
 		for (int i = 0; i < litterSize; i++) {
 			//弟子上限に達していない場合
 			if (subTotal < subTotalMax) {
 				Instantiate (Subordinate , birPos , Quaternion.identity);
 				SubTotal++;
 				Debug.Log (SubTotal);
-				s = true;
+				born = true;
 			}
 		}
-		return s;
+		return born;
 	}
 
 	public bool BirthSubChild (int litterSize , Vector2 birPos , GameObject child ){
-		bool s = false;
+		bool born = false;
 		for (int i = 0; i < litterSize; i++) {
 			//弟子上限に達していない場合
 			if (subTotal < subTotalMax) {
 				Instantiate (child , birPos , Quaternion.identity);
 				subTotal ++;
-				s = true;
+				born = true;
 			}
 		}
-		return s;
+		return born;
 	}
 
 	public void PutOut(int Ep , Vector2 origin){
