@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// One test a job of ../shared/JOBS.md, through the start's scenes and prefabs.
+// One test for each thing the game does, through the start's scenes and prefabs.
 public class JobTests {
 
 	public JobTests () {
@@ -74,7 +74,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Camera_ () {
+	public void CameraFollowsTheHead () {
 		Play ("Opening");
 		Transform head = GameObject.Find ("Head(Clone)").transform;
 		Assert.Equal (new Vector3 (-1224, -41, 0), head.position);

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static JobTests;
 
-// The rules and branches that the jobs rest on, one test a path that the job tests don't take.
+// The rules and branches that the JobTests rest on, one test a path that those don't take.
 public class RuleTests {
 
 	public RuleTests () {
